@@ -446,7 +446,7 @@ public class PurchaseManager
             ClearCode(str);
             return;
         }
-        IAPCodeUnit unit = GetIAPUnit(mLastOperator);
+        IAPCodeUnit unit = GetIAPUnit(str);
         if (unit == null)
         {
             Debug.LogError("Error Bill");

@@ -1,0 +1,8 @@
+// Listeners of the purchases; nothing calls a member yet.
+public interface IPurchase
+{
+}
+
+public interface IWallet
+{
+}
