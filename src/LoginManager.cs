@@ -119,8 +119,8 @@ public class LoginManager
         G2C_ServerInfo gcs = (obj as G2C_ServerInfo);
         if (gcs == null) return;
         string website = gcs.GetWebSite();
-        if (string.IsNullOrEmpty(website)) return;
-        SystemCaller.Instance().OpenWebSite(website.Trim());
+        if (!string.IsNullOrEmpty(website))
+            SystemCaller.Instance().OpenWebSite(website.Trim());
         Application.Quit();
     }
 
