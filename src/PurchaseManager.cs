@@ -603,9 +603,7 @@ public class PurchaseManager
 
     private void SPOperator(int val)
     {
-        var typeTmp = val;
-
-        switch(typeTmp)
+        switch(val)
         {
         case 38610:
         case 38611:
@@ -643,9 +641,7 @@ public class PurchaseManager
 
     private int TranslateValue(int val)
     {
-        var typeTmp = val;
-
-        switch (typeTmp)
+        switch (val)
         {
             case 38613:
             return 38603;
