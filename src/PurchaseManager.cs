@@ -223,20 +223,20 @@ public class PurchaseManager
 
     public virtual void RegisterNotify(IWallet notify)
     {
-        if (!mNotifyList.Contains((IPurchase)(object)notify))
-            mNotifyList.Add((IPurchase)(object)notify);
+        if (!mNotifyList.Contains((IPurchase)notify))
+            mNotifyList.Add((IPurchase)notify);
     }
 
     public virtual void UnRegisterNotify(IWallet notify)
     {
         if (!mLockNotify)
         {
-            if (mNotifyList.Contains((IPurchase)(object)notify))
-                mNotifyList.Remove((IPurchase)(object)notify);
+            if (mNotifyList.Contains((IPurchase)notify))
+                mNotifyList.Remove((IPurchase)notify);
         }
         else
-            if (!mPendingDelList.Contains((IPurchase)(object)notify))
-            mPendingDelList.Add((IPurchase)(object)notify);
+            if (!mPendingDelList.Contains((IPurchase)notify))
+            mPendingDelList.Add((IPurchase)notify);
     }
 
     public virtual IAPCodeUnit GetIAPUnit(int val)
